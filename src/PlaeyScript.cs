@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class PlaeyScript : MonoBehaviour
+{
+    public float speed = 5f;
+    private Rigidbody2D rb;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        rb = GetComponent<Rigidbody2D>();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        float movgHori = Input.GetAxis("Horizontal");
+        float movgVert = Input.GetAxis("Vertical");
+
+        // Normalizing gives diagonal input the same push as straight input; with no input the
+        // vector stays zero.
+        Vector2 moveDir = new Vector2(movgHori, movgVert).normalized;
+
+        // Scaling by deltaTime keeps the impulse per second the same at any frame rate.
+        rb.AddForce(moveDir * speed * Time.deltaTime, ForceMode2D.Impulse);
+    }
+}
