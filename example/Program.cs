@@ -43,7 +43,7 @@ public static class Program
         var camera = new GameObject("Camera").AddComponent<cameraScript>();
         camera.transform.position = new Vector3(0, 0, -10);
         camera.target = Body("Guide", "duty", 0, 0).transform;
-        camera.target.gameObject.AddComponent<PlaeyScript>();
+        camera.target.gameObject.AddComponent<PlayerScript>();
         camera.speed = 1;
         foreach (var x in new[] { -5, 0, 5 })
         {

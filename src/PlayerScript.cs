@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class PlaeyScript : MonoBehaviour
+public class PlayerScript : MonoBehaviour
 {
     public float speed = 5f;
     private Rigidbody2D rb;
