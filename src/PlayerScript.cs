@@ -14,12 +14,12 @@ public class PlayerScript : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        float movgHori = Input.GetAxis("Horizontal");
-        float movgVert = Input.GetAxis("Vertical");
+        float horizontal = Input.GetAxis("Horizontal");
+        float vertical = Input.GetAxis("Vertical");
 
         // Normalizing gives diagonal input the same push as straight input; with no input the
         // vector stays zero.
-        Vector2 moveDir = new Vector2(movgHori, movgVert).normalized;
+        Vector2 moveDir = new Vector2(horizontal, vertical).normalized;
 
         // Scaling by deltaTime keeps the impulse per second the same at any frame rate.
         rb.AddForce(moveDir * speed * Time.deltaTime, ForceMode2D.Impulse);
